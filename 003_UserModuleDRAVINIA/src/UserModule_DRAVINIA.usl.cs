@@ -466,9 +466,8 @@ namespace UserModule_DRAVINIA
                 __context__.SourceCodeLine = 234;
                 CHECK_SUM_LOW  .UpdateValue ( Functions.Chr (  (int) ( CHECK & 255 )  )  ) ; 
                 __context__.SourceCodeLine = 236;
-                // Takes the address straight from ADR instead of DATA[1]. The CRC, however, covers
-                // DATA[1], so both only agree when DATA[1] already holds ADR from an earlier
-                // command.
+                // Takes the address straight from ADR instead of DATA[1]. The CRC covers DATA[1],
+                // which FunctionMain sets to ADR, so the two agree from the first command on.
                 AIR_TX__DOLLAR__  .UpdateValue ( Functions.Chr (  (int) ( ADR  .Value )  ) + Functions.Chr (  (int) ( DATA[ 2 ] )  ) + Functions.Chr (  (int) ( DATA[ 3 ] )  ) + Functions.Chr (  (int) ( DATA[ 4 ] )  ) + Functions.Chr (  (int) ( DATA[ 5 ] )  ) + Functions.Chr (  (int) ( DATA[ 6 ] )  ) + CHECK_SUM_LOW + CHECK_SUM_HI  ) ; 
                 
                 
@@ -1919,6 +1918,9 @@ namespace UserModule_DRAVINIA
                 SET_TEMP = (ushort) ( 20 ) ; 
                 __context__.SourceCodeLine = 505;
                 SET_TEMPH = (ushort) ( 20 ) ; 
+                // The handlers that send Chr(ADR) as the first byte take the CRC over DATA[1], so
+                // it holds ADR from start-up on.
+                DATA [ 1]  = (ushort) ( ADR  .Value) ; 
                 
                 
             }

@@ -7,6 +7,7 @@ namespace Crestron.Simpl.Header
     /// <summary>
     ///     ModuleNamespace
     /// </summary>
+    [Serializable]
     public class ModuleNamespace
     {
         /// <summary>
