@@ -122,11 +122,11 @@ namespace Crestron.Simpl.Header
 
             string pathName = Path.GetDirectoryName(this.FileNames[0]);
 
-            // Relative names are resolved against the first file's directory. Rooted names pass
-            // through Path.Combine unchanged. Example: "C:\a\x.dll|y.dll" gives "C:\a\x.dll" and
-            // "C:\a\y.dll".
-            var FilesPath = this.FileNames.Select(fileName => Path.Combine(pathName, fileName))
-                                              .Where(fullPath => !string.IsNullOrEmpty(fullPath))
+            // Empty names are dropped first; the others are resolved against the first file's
+            // directory. Rooted names pass through Path.Combine unchanged. Example:
+            // "C:\a\x.dll|y.dll|" gives "C:\a\x.dll" and "C:\a\y.dll".
+            var FilesPath = this.FileNames.Where(fileName => !string.IsNullOrEmpty(fileName))
+                                              .Select(fileName => Path.Combine(pathName, fileName))
                                               .ToList();
 
             
@@ -146,6 +146,10 @@ namespace Crestron.Simpl.Header
                 assembly.Value.GetTypes().Where(type => !type.IsNotPublic)
                                    .Where(type => !type.IsClass || !type.IsNestedPrivate).ToArray();
 
+                // A namespace is gathered once per library, so a namespace that this library
+                // shares with an earlier one is gathered again with its new classes.
+                this.namespacesUsed.Clear();
+
                 // All types are registered before any class data is gathered. Parameter types can
                 // then be looked up in any namespace, whatever order the types are declared in.
                 foreach (var type in types)
@@ -158,11 +162,11 @@ namespace Crestron.Simpl.Header
                     this.GetClassInfo(type);
                 }
 
-                // Every assembly writes to the same OutputFile. File.CreateText overwrites it,
-                // each time writing all namespaces collected so far.
                 CurrFileName = assembly.Key;
-                WriteHeaderFile(this);
             }
+
+            // All namespaces of all the libraries are written once, into the one OutputFile.
+            WriteHeaderFile(this);
         }
 
         /// <summary>
@@ -242,8 +246,8 @@ namespace Crestron.Simpl.Header
 
         public void GetClassInfo(Type type)
         {
-            // Class data is gathered once per namespace; later types from the same namespace
-            // return early.
+            // Class data is gathered once per namespace in each library; later types from the
+            // same namespace return early.
             var moduleNamespace = AddModuleNamespace(type.Namespace);            
 
             if (this.namespacesUsed.Contains(moduleNamespace))

@@ -120,19 +120,21 @@ namespace Crestron.Simpl.Header
                     return new ModuleVariable("", Variable.FormatDatatype(Datatypes.UInt), ArrayType.TwoD, variableName, isStatic);
 
                 default:
-                    // CreateVariable takes the type names by ref and trims their brackets, so the
-                    // retries below and the include name see the trimmed form.
-                    moduleVariable = CreateVariable(ref typeFullName, ref typeName, variableName, isStatic, isEnum, moduleClasses);
+                    // CreateVariable trims the brackets from its own copies of the type names, so
+                    // each retry below starts from the names as they came in.
+                    moduleVariable = CreateVariable(typeFullName, typeName, variableName, isStatic, isEnum, moduleClasses);
                     if (moduleVariable == null)
                     {
                         // Look for other namespaces that contain this class and add it to our includes
                         foreach (var entry in crestronSharpModule.ModuleNamespaces)
                         {
-                            moduleVariable = CreateVariable(ref typeFullName, ref typeName, variableName, isStatic, isEnum, entry.Value.ModuleClasses);
+                            moduleVariable = CreateVariable(typeFullName, typeName, variableName, isStatic, isEnum, entry.Value.ModuleClasses);
                             if (moduleVariable != null)
                             {
-                                // Found another namespace that contains this class, add it to the list of includes
-                                entry.Value.AddIncludedNamespaceClass(typeName);
+                                // Found another namespace that contains this class, add it to the
+                                // includes of the namespace whose classes were passed in
+                                crestronSharpModule.ModuleNamespaces.Values.First(moduleNamespace => moduleNamespace.ModuleClasses == moduleClasses)
+                                    .AddIncludedNamespaceClass(moduleVariable.DatatypeName);
                                 break;
                             }
                         }
@@ -142,13 +144,18 @@ namespace Crestron.Simpl.Header
 
             return moduleVariable;
         }
-        private static ModuleVariable CreateVariable(ref string typeFullName, ref string typeName, string variableName, bool isStatic, bool isEnum, Dictionary<string, ModuleClass> moduleClasses)
+        private static ModuleVariable CreateVariable(string typeFullName, string typeName, string variableName, bool isStatic, bool isEnum, Dictionary<string, ModuleClass> moduleClasses)
         {
             ArrayType arrayType = ArrayType.None;
-            // TwoD is detected only from the jagged "[][]" suffix; a rectangular "[,]" name stays
-            // None, and trimming leaves it unmatched.
+            // TwoD is detected only from the jagged "[][]" suffix, whose first pair is trimmed
+            // here and the second below; a rectangular "[,]" name stays None, and trimming leaves
+            // it unmatched.
             if (typeName.EndsWith("[][]"))
+            {
                 arrayType = ArrayType.TwoD;
+                typeFullName = TrimStructName(typeFullName);
+                typeName = TrimStructName(typeName);
+            }
             else if (typeName.EndsWith("[]"))
                 arrayType = ArrayType.OneD;
 

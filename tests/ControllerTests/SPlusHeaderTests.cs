@@ -79,6 +79,14 @@ namespace ControllerTests
         }
 
         [Fact]
+        public void ClassFieldsKeepTheirArrayBracketsAndDeclareOtherNamespacesClasses()
+        {
+            Line("        HeaderFixture.Other.Part Parts[];");
+            Line("        Sensor Grid[][];");
+            Assert.True(Line("           class Slot;") < Line("namespace HeaderFixture.Other;"));
+        }
+
+        [Fact]
         public void ApiOutputWritesBracesAndEnumBlocks()
         {
             var output = Path.Combine(header.Folder, "out.API");
@@ -97,6 +105,19 @@ namespace ControllerTests
             var lines = File.ReadAllLines(output);
             Assert.Contains("namespace HeaderFixture;", lines);
             Assert.Contains("namespace UserModule_NVRAM_FIXTURE;", lines);
+            Assert.Contains("        delegate INTEGER_FUNCTION ValueHandler ( INTEGER value , STRING text );", lines);
+            Assert.Contains("           class Part;", lines);
+        }
+
+        [Fact]
+        public void LibrariesSharingANamespaceAreBothGatheredAndATrailingBarIsSkipped()
+        {
+            var output = Path.Combine(header.Folder, "shared.h");
+            var run = ProgramRunner.Run("SPlusHeader.exe", Path.Combine(ProgramRunner.Folder, "HeaderFixture.dll") + "|SharedNamespaceFixture.dll|", output);
+            Assert.Equal(0, run.ExitCode);
+            var panel = File.ReadAllLines(output).SkipWhile(line => line != "     class Panel ").ToArray();
+            Assert.Contains("        INTEGER_FUNCTION Show ( INTEGER page );", panel);
+            Assert.Contains("        INTEGER Page;", panel);
         }
 
         [Fact]

@@ -18,6 +18,12 @@ namespace HeaderFixture
     {
         public ushort Level;
 
+        public Other.Part[] Parts;
+
+        public Sensor[][] Grid;
+
+        public Other.Slot Main;
+
         public ValueHandler OnValue { get; set; }
 
         public string Name { get; set; }
@@ -52,5 +58,10 @@ namespace HeaderFixture.Other
     public class Part
     {
         public ushort Id;
+    }
+
+    public class Slot
+    {
+        public ushort Index;
     }
 }
