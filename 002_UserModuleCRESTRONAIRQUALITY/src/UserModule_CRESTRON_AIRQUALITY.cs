@@ -230,9 +230,9 @@ namespace UserModule_CRESTRON_AIRQUALITY
                 
                 
                 __context__.SourceCodeLine = 227;
-                // When this test fails, the buffer is emptied and the handler returns early. FLAG
-                // stays 1 in that case, so a later, longer reply can still be decoded.
-                if ( Functions.TestForTrue ( Functions.BoolToInt( (Functions.TestForTrue ( Functions.BoolToInt( (Functions.Length( AIRQUALITY_RX__DOLLAR__ ) >= 11) ))  && Functions.TestForTrue ( Functions.BoolToInt( (FLAG == 1) ))) ))  ) 
+                // When this test fails, the handler returns early. While FLAG is 1, the pieces of
+                // a reply stay in the buffer until all 21 bytes are there; else it is emptied.
+                if ( Functions.TestForTrue ( Functions.BoolToInt( (Functions.TestForTrue ( Functions.BoolToInt( (Functions.Length( AIRQUALITY_RX__DOLLAR__ ) >= 21) ))  && Functions.TestForTrue ( Functions.BoolToInt( (FLAG == 1) ))) ))  ) 
                     { 
                     __context__.SourceCodeLine = 229;
                     // At most 20 characters are copied before the buffer is cleared. Any bytes
@@ -294,30 +294,34 @@ namespace UserModule_CRESTRON_AIRQUALITY
                     __context__.SourceCodeLine = 264;
                     HCHO  .Value = (ushort) ( ((S15 << 8) + S16) ) ; 
                     __context__.SourceCodeLine = 266;
-                    // The scaled copies are cast to ushort, so any product above 65535 is
-                    // truncated to 16 bits. For example, a CO2 reading of 800 times 100 is 80000,
-                    // which is output as 14464, while 250 times 10 gives 2500 unchanged.
-                    KNX_TEMPERATURE  .Value = (ushort) ( (TEMPERATURE  .Value * 10) ) ; 
+                    // The scaled copies are 16 bits wide, so any product above 65535 is output as
+                    // 65535. For example, a CO2 reading of 800 times 100 is 80000, which is output
+                    // as 65535, while 250 times 10 gives 2500 unchanged.
+                    KNX_TEMPERATURE  .Value = (ushort) ( Math.Min( TEMPERATURE  .Value * 10, 65535 ) ) ; 
                     __context__.SourceCodeLine = 267;
-                    KNX_HUMIDITY  .Value = (ushort) ( (HUMIDITY  .Value * 10) ) ; 
+                    KNX_HUMIDITY  .Value = (ushort) ( Math.Min( HUMIDITY  .Value * 10, 65535 ) ) ; 
                     __context__.SourceCodeLine = 268;
-                    KNX_PM25  .Value = (ushort) ( (PM25  .Value * 100) ) ; 
+                    KNX_PM25  .Value = (ushort) ( Math.Min( PM25  .Value * 100, 65535 ) ) ; 
                     __context__.SourceCodeLine = 269;
-                    KNX_CO2  .Value = (ushort) ( (CO2  .Value * 100) ) ; 
+                    KNX_CO2  .Value = (ushort) ( Math.Min( CO2  .Value * 100, 65535 ) ) ; 
                     __context__.SourceCodeLine = 270;
-                    KNX_TVOC  .Value = (ushort) ( (TVOC  .Value * 100) ) ; 
+                    KNX_TVOC  .Value = (ushort) ( Math.Min( TVOC  .Value * 100, 65535 ) ) ; 
                     __context__.SourceCodeLine = 271;
-                    KNX_PM1  .Value = (ushort) ( (PM1  .Value * 100) ) ; 
+                    KNX_PM1  .Value = (ushort) ( Math.Min( PM1  .Value * 100, 65535 ) ) ; 
                     __context__.SourceCodeLine = 272;
-                    KNX_PM10  .Value = (ushort) ( (PM10  .Value * 100) ) ; 
+                    KNX_PM10  .Value = (ushort) ( Math.Min( PM10  .Value * 100, 65535 ) ) ; 
                     __context__.SourceCodeLine = 273;
-                    KNX_HCHO  .Value = (ushort) ( (HCHO  .Value * 100) ) ; 
+                    KNX_HCHO  .Value = (ushort) ( Math.Min( HCHO  .Value * 100, 65535 ) ) ; 
                     } 
                 
                 else 
                     { 
                     __context__.SourceCodeLine = 278;
-                    Functions.ClearBuffer ( AIRQUALITY_RX__DOLLAR__ ) ; 
+                    if ( Functions.TestForTrue ( Functions.BoolToInt( (FLAG != 1) ))  ) 
+                        {
+                        Functions.ClearBuffer ( AIRQUALITY_RX__DOLLAR__ ) ; 
+                        }
+                    
                     __context__.SourceCodeLine = 279;
                     return this; 
                     } 

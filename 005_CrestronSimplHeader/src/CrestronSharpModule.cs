@@ -89,7 +89,8 @@ namespace Crestron.Simpl.Header
             try
             {
                 // This handler writes the exception to stderr and ends the process with exit code
-                // -1. It is added again on every call.
+                // -1. It is removed first, so that repeated calls keep a single subscription.
+                AppDomain.CurrentDomain.UnhandledException -= UnhandledExceptionHandler;
                 AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionHandler;
                 domain = AppDomain.CreateDomain("SplusHeaderAppDomain");
                 domain.UnhandledException += UnhandledExceptionHandler;

@@ -85,19 +85,19 @@ namespace Crestron.Simpl.Header
             // other event expects two: a sender and the event data.
             var expectedParameters = IsStatic && eventInfo.EventHandlerType.Name != "EventHandler" ? 1 : 2;
             var paramNum = 1;
-            // Every parameter is checked before the count. Types found in other namespaces are
-            // therefore recorded as included even when the count check then rejects the event.
+            // The count is checked before any parameter, so types found in other namespaces are
+            // recorded as included only for an event that can still be written.
+            if (this.ParameterInfo.Length != expectedParameters)
+            {
+                return false;
+            }
+
             foreach (var parameter in ParameterInfo)
             {
                 if (!IsValidParameter(crestronSharpModule, moduleNamespace, parameter.ParameterType.Name, parameter.ParameterType.FullName, IsStatic, paramNum++, eventInfo))
                 {
                     return false;
                 }
-            }
-
-            if (this.ParameterInfo.Length != expectedParameters)
-            {
-                return false;
             }
 
             return true;

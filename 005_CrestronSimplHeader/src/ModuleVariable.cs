@@ -62,8 +62,9 @@ namespace Crestron.Simpl.Header
         /// <param name="fieldInfo"></param>
         public static ModuleVariable CreateModuleStruct(FieldInfo fieldInfo)
         {
-            string typeName = TrimStructName(fieldInfo.FieldType.Name);
-            string typeFullName = TrimStructName(fieldInfo.FieldType.FullName);
+            // Trimmed twice so that both "[]" and "[][]" suffixes are removed.
+            string typeName = TrimStructName(TrimStructName(fieldInfo.FieldType.Name));
+            string typeFullName = TrimStructName(TrimStructName(fieldInfo.FieldType.FullName));
             string variableName = fieldInfo.Name;
             bool isStatic = fieldInfo.IsStatic;
             // Only one dimension is recorded here, whatever the array rank.

@@ -67,6 +67,16 @@ namespace ControllerTests
             Assert.Empty(Outputs());
         }
 
+        private static readonly string AirQualityReply = Frame("01 03 10 00 FA 01 F4 00 0C 03 20 00 05 00 08 00 0F 00 02 83 33");
+
+        // KNX_CO2 is 800 times 100, above 16 bits, so it stays at the largest value it can carry.
+        private static readonly string[] AirQualityReadings =
+        {
+            "TEMPERATURE 250", "HUMIDITY 500", "PM25 12", "CO2 800", "TVOC 5", "PM1 8", "PM10 15", "HCHO 2",
+            "KNX_TEMPERATURE 2500", "KNX_HUMIDITY 5000", "KNX_PM25 1200", "KNX_CO2 65535", "KNX_TVOC 500",
+            "KNX_PM1 800", "KNX_PM10 1500", "KNX_HCHO 200",
+        };
+
         [Fact]
         public void AirQuality_CheckSendsTheReadRequestAndTheReplySetsTheReadings()
         {
@@ -74,28 +84,23 @@ namespace ControllerTests
             host.Set("CHECK", "1");
             Assert.Equal(new[] { "AIRQUALITY_TX$ " + Frame("01 03 00 64 00 08 05 D3") }, Outputs());
 
-            host.Set("AIRQUALITY_RX$", Frame("01 03 10 00 FA 01 F4 00 0C 03 20 00 05 00 08 00 0F 00 02 83 33"));
-            Assert.Equal(new[]
-            {
-                "TEMPERATURE 250", "HUMIDITY 500", "PM25 12", "CO2 800", "TVOC 5", "PM1 8", "PM10 15", "HCHO 2",
-                "KNX_TEMPERATURE 2500", "KNX_HUMIDITY 5000", "KNX_PM25 1200", "KNX_CO2 14464", "KNX_TVOC 500",
-                "KNX_PM1 800", "KNX_PM10 1500", "KNX_HCHO 200",
-            }, Outputs().Skip(1));
+            host.Set("AIRQUALITY_RX$", AirQualityReply);
+            Assert.Equal(AirQualityReadings, Outputs().Skip(1));
         }
 
         [Fact]
-        public void AirQuality_IgnoresAReplyWithoutCheckAndAShortReply()
+        public void AirQuality_IgnoresAReplyWithoutCheckAndJoinsAReplyThatArrivesInPieces()
         {
-            var reply = Frame("01 03 10 00 FA 01 F4 00 0C 03 20 00 05 00 08 00 0F 00 02 83 33");
             var host = Start(typeof(UserModuleClass_CRESTRON_AIRQUALITY), "ID=1");
-            host.Set("AIRQUALITY_RX$", reply);
+            host.Set("AIRQUALITY_RX$", AirQualityReply);
             Assert.Empty(Outputs());
 
             host.Set("CHECK", "1");
-            host.Set("AIRQUALITY_RX$", Frame("01 03 10 00 FA"));
+            host.Set("AIRQUALITY_RX$", AirQualityReply.Substring(0, 7));
+            host.Set("AIRQUALITY_RX$", AirQualityReply.Substring(7, 7));
             Assert.Single(Outputs());
-            host.Set("AIRQUALITY_RX$", reply);
-            Assert.Contains("TEMPERATURE 250", Outputs());
+            host.Set("AIRQUALITY_RX$", AirQualityReply.Substring(14));
+            Assert.Equal(AirQualityReadings, Outputs().Skip(1));
         }
 
         [Fact]
