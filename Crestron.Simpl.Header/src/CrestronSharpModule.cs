@@ -126,17 +126,17 @@ namespace Crestron.Simpl.Header
             // Empty names are dropped first; the others are resolved against the first file's
             // directory. Rooted names pass through Path.Combine unchanged. Example:
             // "C:\a\x.dll|y.dll|" gives "C:\a\x.dll" and "C:\a\y.dll".
-            var FilesPath = this.FileNames.Where(fileName => !string.IsNullOrEmpty(fileName))
+            var filePaths = this.FileNames.Where(fileName => !string.IsNullOrEmpty(fileName))
                                               .Select(fileName => Path.Combine(pathName, fileName))
                                               .ToList();
 
             
             Dictionary<string,Assembly> assemblies = new Dictionary<string,Assembly>();
-            FilesPath.ForEach(an =>
+            filePaths.ForEach(filePath =>
                 {
                     // Dictionary.Add throws if the same path appears twice. LoadFrom throws if a
                     // file is missing or is not an assembly.
-                    assemblies.Add(an, Assembly.LoadFrom(an));
+                    assemblies.Add(filePath, Assembly.LoadFrom(filePath));
                 });
 
             foreach (var assembly in assemblies)
@@ -712,7 +712,7 @@ namespace Crestron.Simpl.Header
                 {
                     // Each delegate prototype is written once per class, keyed by its datatype
                     // name.
-                    if (moduleClass.DelegatePrototypes.Contains(moduleVariable.DatatypeName.ToString()))
+                    if (moduleClass.DelegatePrototypes.Contains(moduleVariable.DatatypeName))
                     {
                         return true;
                     }

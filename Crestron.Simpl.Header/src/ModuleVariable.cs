@@ -65,7 +65,6 @@ namespace Crestron.Simpl.Header
             // Trimmed twice so that both "[]" and "[][]" suffixes are removed.
             string typeName = TrimStructName(TrimStructName(fieldInfo.FieldType.Name));
             string typeFullName = TrimStructName(TrimStructName(fieldInfo.FieldType.FullName));
-            string variableName = fieldInfo.Name;
             bool isStatic = fieldInfo.IsStatic;
             // Only one dimension is recorded here, whatever the array rank.
             ArrayType arrayType = (fieldInfo.FieldType.IsArray) ? ArrayType.OneD : ArrayType.None;
@@ -241,11 +240,8 @@ namespace Crestron.Simpl.Header
 
                     // Trimmed twice so that both "[]" and "[][]" suffixes are removed before the
                     // class lookup.
-                    string structName = TrimStructName(fullName);
-                    fullName = TrimStructName(structName);
-
-                    string datatypeName = TrimStructName(name);
-                    name = TrimStructName(datatypeName);
+                    fullName = TrimStructName(TrimStructName(fullName));
+                    name = TrimStructName(TrimStructName(name));
 
                     //See if the module has this as a class
                     if (moduleNamespace.ModuleClasses.ContainsKey(fullName))
