@@ -61,8 +61,8 @@ namespace NVRamUtility
                 Assembly.Load(referenced);
             }
 
-            var module = compiledAssembly.GetModules();
-            var types = module[0].GetTypes();
+            var modules = compiledAssembly.GetModules();
+            var types = modules[0].GetTypes();
             // Only the value is converted, not checked: 1 and 2 are the documented encodings,
             // while a non-numeric argument throws and reaches the handler in Main.
             var encoding = (CrestronStringEncoding)Convert.ToUInt32(Args[1]);
