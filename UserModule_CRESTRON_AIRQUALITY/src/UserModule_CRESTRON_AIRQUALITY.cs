@@ -437,8 +437,9 @@ namespace UserModule_CRESTRON_AIRQUALITY
         AIRQUALITY_TX__DOLLAR__ = new StringOutput( AIRQUALITY_TX__DOLLAR____AnalogSerialOutput__, this );
         m_StringOutputList.Add( AIRQUALITY_TX__DOLLAR____AnalogSerialOutput__, AIRQUALITY_TX__DOLLAR__ );
         
-        // The RX buffer holds up to 200 characters. The handler empties it on every change, so
-        // partial or unwanted data does not carry over into the next reply.
+        // The RX buffer holds up to 200 characters. The handler empties it once a reply is
+        // decoded, and on any change while no CHECK is pending, so unwanted data does not carry
+        // over into the next reply.
         AIRQUALITY_RX__DOLLAR__ = new BufferInput( AIRQUALITY_RX__DOLLAR____AnalogSerialInput__, 200, this );
         m_StringInputList.Add( AIRQUALITY_RX__DOLLAR____AnalogSerialInput__, AIRQUALITY_RX__DOLLAR__ );
         
